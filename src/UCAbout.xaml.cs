@@ -26,8 +26,7 @@ namespace LanreNo
             AssemblyDescriptionAttribute attrDesc = Attribute.GetCustomAttribute(info, typeof(AssemblyDescriptionAttribute)) as AssemblyDescriptionAttribute;
             AssemblyVersionAttribute attrVersion = Attribute.GetCustomAttribute(info, typeof(AssemblyVersionAttribute)) as AssemblyVersionAttribute;
     
-            // Assumes the assembly carries title and description attributes; without them these
-            // reads would fail.
+            // Title and description come from Properties/AssemblyInfo.cs.
             lblTitle.Content = attrTitle.Title;
             lblDescription.Content  = attrDesc.Description;
             // The version is taken from the assembly name rather than from the attribute read
