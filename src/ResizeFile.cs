@@ -144,8 +144,8 @@ namespace LanreNo
             } while (existFile);
 
 
-            // Joins with a backslash on DirectoryInfo's string form.
-            return DirectoryOutput + @"\"+ nameFileCreated;
+            // Joins the output folder's full path with the chosen name.
+            return Path.Combine(DirectoryOutput.FullName, nameFileCreated);
         }
     }
 }
