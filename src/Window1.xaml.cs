@@ -144,7 +144,17 @@ namespace LanreNo
 
         private void btnSelectFolder_Click(object sender, RoutedEventArgs e)
         {
+            System.Windows.Forms.FolderBrowserDialog dlg = new System.Windows.Forms.FolderBrowserDialog();
 
+            if (!String.IsNullOrEmpty(txtFolder.Text))
+            {
+                dlg.SelectedPath = txtFolder.Text;
+            }
+
+            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                txtFolder.Text = dlg.SelectedPath;
+            }
         }
 
         /// <summary>
