@@ -212,8 +212,9 @@ namespace LanreNo
         public const string OPENWITH = "OpenWithProgIds";
         string GetCommand()
         {
-            // Produces "<exe path> %1"; the shell replaces %1 with the clicked file's path.
-            return string.Format("{0} %1", System.Reflection.Assembly.GetExecutingAssembly().Location);
+            // Produces "<exe path>" 50 "%1": Startup.Run reads the percentage (the slider's starting 50)
+            // first, then the file; the shell replaces %1 with the clicked file's path.
+            return string.Format("\"{0}\" 50 \"%1\"", System.Reflection.Assembly.GetExecutingAssembly().Location);
         }
 
         public void AddToContextMenu()
