@@ -109,9 +109,12 @@ namespace LanreNo
                  , null
                  , new System.IntPtr()
                  );
+            // The copy keeps the source's format; the thumbnail alone would be saved as PNG.
+            System.Drawing.Imaging.ImageFormat format = Image.RawFormat;
             // The source is released before saving, which frees the file lock.
             Image.Dispose();
-            ResizedImage.Save(CreateFileName(file));
+            ResizedImage.Save(CreateFileName(file), format);
+            ResizedImage.Dispose();
 
         }
 

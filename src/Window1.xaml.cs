@@ -198,7 +198,18 @@ namespace LanreNo
         private void btnContextMenuAdd_Click(object sender, RoutedEventArgs e)
         {
             ContextMenuProcedure contextMenu = new ContextMenuProcedure();
-            contextMenu.AddToContextMenu();
+            try
+            {
+                contextMenu.AddToContextMenu();
+            }
+            catch (UnauthorizedAccessException ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
+            }
+            catch (System.Security.SecurityException ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
+            }
         }     
     }
     /// <summary>
@@ -232,6 +243,8 @@ namespace LanreNo
             Microsoft.Win32.RegistryKey openWithKey;
             // The class is added to OpenWithProgIds only if .jpg already has that subkey; the name
             // match ignores case.
+            if (jPGKey == null)
+                return;
             foreach (string name in jPGKey.GetSubKeyNames())
             {
                 if (name.Equals(OPENWITH, StringComparison.OrdinalIgnoreCase))
@@ -248,7 +261,7 @@ namespace LanreNo
                             object o = openWithKey.GetValue(appName);
                         }
                     }
-                    catch (Exception) { }
+                    catch (Exception) { throw; }
                 }
             }
         }

@@ -52,6 +52,13 @@ namespace LanreNo.Tests
             RegistryKey jpg = Registry.ClassesRoot.OpenSubKey(".jpg");
             Assert.Empty(jpg.GetSubKeyNames());
             Assert.Empty(jpg.GetValueNames());
+
+            // A system with no .jpg class still gets the class and its command.
+            Registry.ClassesRoot.DeleteSubKeyTree(".jpg");
+            Registry.ClassesRoot.DeleteSubKeyTree(ContextMenuProcedure.RESIZER_CLASS_NAME_JPG);
+            new ContextMenuProcedure().AddToContextMenu();
+            AssertClassAndCommand();
+            Assert.Null(Registry.ClassesRoot.OpenSubKey(".jpg"));
         }
     }
 }

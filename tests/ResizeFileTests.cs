@@ -33,12 +33,15 @@ namespace LanreNo.Tests
             return new FileInfo(path);
         }
 
-        static void AssertSize(string path, int width, int height)
+        // The copy has the given size and is stored in its source's format.
+        static void AssertCopy(string path, string source, int width, int height)
         {
             using (Image image = Image.FromFile(path))
+            using (Image original = Image.FromFile(source))
             {
                 Assert.Equal(width, image.Width);
                 Assert.Equal(height, image.Height);
+                Assert.Equal(original.RawFormat, image.RawFormat);
             }
         }
 
@@ -53,7 +56,7 @@ namespace LanreNo.Tests
             FileInfo cat = Draw("cat.jpg", ImageFormat.Jpeg);
 
             new ResizeFile(cat, output, 50);
-            AssertSize(Path.Combine(output.FullName, "cat.jpg"), 20, 10);
+            AssertCopy(Path.Combine(output.FullName, "cat.jpg"), cat.FullName, 20, 10);
             new ResizeFile(cat, output, 50);
             new ResizeFile(cat, pics, 50);
 
@@ -75,7 +78,7 @@ namespace LanreNo.Tests
 
             Assert.Equal(new[] { "a.jpg", "b.jpeg", "c.bmp", "d.gif" }, Names(output));
             foreach (string name in Names(output))
-                AssertSize(Path.Combine(output.FullName, name), 10, 5);
+                AssertCopy(Path.Combine(output.FullName, name), Path.Combine(pics.FullName, name), 10, 5);
         }
 
         [Fact]
