@@ -24,13 +24,11 @@ namespace LanreNo
              Assembly info = Assembly.GetExecutingAssembly();
             AssemblyTitleAttribute attrTitle = Attribute.GetCustomAttribute(info, typeof(AssemblyTitleAttribute)) as AssemblyTitleAttribute;
             AssemblyDescriptionAttribute attrDesc = Attribute.GetCustomAttribute(info, typeof(AssemblyDescriptionAttribute)) as AssemblyDescriptionAttribute;
-            AssemblyVersionAttribute attrVersion = Attribute.GetCustomAttribute(info, typeof(AssemblyVersionAttribute)) as AssemblyVersionAttribute;
     
             // Title and description come from Properties/AssemblyInfo.cs.
             lblTitle.Content = attrTitle.Title;
             lblDescription.Content  = attrDesc.Description;
-            // The version is taken from the assembly name rather than from the attribute read
-            // above.
+            // The version is taken from the assembly name.
             lblVersion.Content = info.GetName().Version.ToString() ;
             lblWebsite.Content = LanreNo.Properties.Resources.Website; 
            
