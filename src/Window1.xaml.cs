@@ -255,11 +255,6 @@ namespace LanreNo
                         // An OpenWithProgIds entry needs only its name, so an empty binary value
                         // is written.
                         openWithKey.SetValue(RESIZER_CLASS_NAME_JPG, new byte[] { }, Microsoft.Win32.RegistryValueKind.Binary);
-                        foreach (string appName in openWithKey.GetValueNames())
-                        {
-                            Microsoft.Win32.RegistryValueKind kind = openWithKey.GetValueKind(appName);
-                            object o = openWithKey.GetValue(appName);
-                        }
                     }
                     catch (Exception) { throw; }
                 }
