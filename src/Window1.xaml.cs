@@ -237,7 +237,7 @@ namespace LanreNo
             // The default value of the class key is set to its own name.
             resizerJPGKey.SetValue("", RESIZER_CLASS_NAME_JPG);
             
-            commandJPGKey = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(RESIZER_CLASS_NAME_JPG + @"\shell\open\command");
+            commandJPGKey = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(RESIZER_CLASS_NAME_JPG + @"\" + COMMAND);
             commandJPGKey.SetValue("", GetCommand());
 
             Microsoft.Win32.RegistryKey openWithKey;
@@ -260,7 +260,7 @@ namespace LanreNo
                 }
             }
         }
-        public void RemoverFromContextMenu()
+        public void RemoveFromContextMenu()
         {
 
         }
