@@ -42,8 +42,7 @@ namespace LanreNo
         }
         public ResizeFile(DirectoryInfo dir, DirectoryInfo outputDirectory, int percent)
         {
-            List<FileInfo> lst = Helper.GetImageFilesInDirectory(dir);
-            ListFiles = lst;
+            ListFiles = Helper.GetImageFilesInDirectory(dir);
             DirectoryOutput = outputDirectory;
             Percent = percent;
             CheckFileExists();
